@@ -1,0 +1,5 @@
+public interface IModuleData
+{
+    int TestProzent { get; set; }
+    string Practika { get; set; }
+}

@@ -1,0 +1,46 @@
+using SQLite4Unity3d;
+using UnityEngine;
+
+public class players
+{
+    [PrimaryKey, AutoIncrement]
+    public int ID
+    {
+        get; set;
+    }
+
+    public string FullName
+    {
+        get; set;
+    }
+
+    public string Name
+    {
+        get; set;
+    }
+
+    public string OtName
+    {
+        get; set;
+    }
+
+    public string Email
+    {
+        get; set;
+    }
+
+    public string Pass
+    {
+        get; set;
+    }
+    
+    public int ID_prepod
+    {
+        get; set;
+    }
+
+    public override string ToString()
+    {
+        return string.Format("[players: ID={0}, FullName={1},  Name={2}, OtName={3}, Email={4}, Pass={5}, ID_prepod={6}]", ID, FullName, Name, OtName, Email, Pass, ID_prepod);
+    }
+}
