@@ -10,12 +10,10 @@ public static class SettingsManager
     // Получение списка поддерживаемых разрешений
     public static Resolution[] GetSupportedResolutions()
     {
-        var supportedResolutions = Screen.resolutions
+        return Screen.resolutions
             .GroupBy(r => $"{r.width}x{r.height}")
             .Select(g => g.First())
-            .ToList();
-
-        return supportedResolutions.ToArray();
+            .ToArray();
     }
 
     // Сохранение настроек

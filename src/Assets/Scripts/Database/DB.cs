@@ -17,9 +17,8 @@ public class DB
             Debug.Log("Database written");
         }
 
-        var dbPath = filepath;
-        _connection = new SQLiteConnection(dbPath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create);
-        Debug.Log("Final PATH: " + dbPath);
+        _connection = new SQLiteConnection(filepath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create);
+        Debug.Log("Final PATH: " + filepath);
     }
 
     public SQLiteConnection GetConnection()

@@ -51,18 +51,12 @@ public class PlayerScene : MonoBehaviour
         // Добавляем обработчики для кнопок модулей
         if (buttonLoginM2 != null)
         {
-            buttonLoginM2.onClick.AddListener(() =>
-            {
-                ShowWarning();
-            });
+            buttonLoginM2.onClick.AddListener(ShowWarning);
         }
 
         if (buttonLoginM3 != null)
         {
-            buttonLoginM3.onClick.AddListener(() =>
-            {
-                ShowWarning();
-            });
+            buttonLoginM3.onClick.AddListener(ShowWarning);
         }
     }
 
