@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using System.Linq; // Добавляем using для LINQ
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;

@@ -26,7 +26,7 @@ public class RoboCourseService
             .FirstOrDefault();
     }
 
-    // Новый метод для получения списка студентов преподавателя
+    // Получение списка студентов преподавателя
     public List<players> GetStudentsByPrepodId(int prepodId)
     {
         // Явно указываем, что функция будет далее IEnumerable<players>
